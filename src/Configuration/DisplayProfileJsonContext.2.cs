@@ -1,4 +1,4 @@
-using MonitorSwitcher.Core.Interop.CCDWrapper;
+using static MonitorSwitcher.Core.Interop.CCDWrapper;
 using MonitorSwitcher.Core.Profiles;
 using System.Text.Json;
 using System.Text.Json.Serialization;

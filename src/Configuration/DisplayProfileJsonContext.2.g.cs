@@ -1,11 +1,10 @@
 namespace MonitorSwitcher.Core.Configuration
 {
-    using MonitorSwitcher.Core.Interop.CCDWrapper;
+    using static MonitorSwitcher.Core.Interop.CCDWrapper;
     using MonitorSwitcher.Core.Profiles;
     using System;
     using System.Text.Json;
     using System.Text.Json.Serialization;
-    using System.Text.Json.Serialization.Converters;
     using System.Text.Json.Serialization.Metadata;
 
     internal sealed partial class DisplayProfileJsonContext : JsonSerializerContext, IJsonTypeInfoResolver

@@ -12,17 +12,6 @@ namespace MonitorSwitcher.Core.Configuration
     ///<summary>
     ///Source context for source generation of the specified types.
     ///</summary>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Text.Json.SourceGeneration", "10.0.14.37416")]
-    [JsonSourceGenerationOptions(
-        WriteIndented = true,
-        IncludeFields = true,
-        UseStringEnumConverter = true)]
-    [JsonSerializable(typeof(global::MonitorSwitcher.Core.Profiles.DisplayProfile))]
-    [JsonSerializable(typeof(global::MonitorSwitcher.Core.Interop.CCDWrapper.DisplayConfigModeInfo))]
-    [JsonSerializable(typeof(global::MonitorSwitcher.Core.Interop.CCDWrapper.DisplayConfigModeInfoType))]
-    [JsonSerializable(typeof(global::MonitorSwitcher.Core.Interop.CCDWrapper.DisplayConfigTargetMode))]
-    [JsonSerializable(typeof(global::MonitorSwitcher.Core.Interop.CCDWrapper.DisplayConfigSourceMode))]
-    [JsonSerializable(typeof(global::MonitorSwitcher.Core.Interop.CCDWrapper.LUID))]
     internal sealed partial class DisplayProfileJsonContext : JsonSerializerContext, IJsonTypeInfoResolver
     {
 

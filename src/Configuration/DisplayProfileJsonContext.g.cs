@@ -8,13 +8,6 @@
 
 namespace MonitorSwitcher.Core.Configuration
 {
-    [global::System.Text.Json.Serialization.JsonSourceGenerationOptions(WriteIndented = true, IncludeFields = true, UseStringEnumConverter = true)]
-    [global::System.Text.Json.Serialization.JsonSerializable(typeof(global::MonitorSwitcher.Core.Profiles.DisplayProfile))]
-    [global::System.Text.Json.Serialization.JsonSerializable(typeof(global::MonitorSwitcher.Core.Interop.CCDWrapper.DisplayConfigModeInfo))]
-    [global::System.Text.Json.Serialization.JsonSerializable(typeof(global::MonitorSwitcher.Core.Interop.CCDWrapper.DisplayConfigModeInfoType))]
-    [global::System.Text.Json.Serialization.JsonSerializable(typeof(global::MonitorSwitcher.Core.Interop.CCDWrapper.DisplayConfigTargetMode))]
-    [global::System.Text.Json.Serialization.JsonSerializable(typeof(global::MonitorSwitcher.Core.Interop.CCDWrapper.DisplayConfigSourceMode))]
-    [global::System.Text.Json.Serialization.JsonSerializable(typeof(global::MonitorSwitcher.Core.Interop.CCDWrapper.LUID))]
     [global::System.CodeDom.Compiler.GeneratedCode("System.Text.Json.SourceGeneration", "10.0.14.37416")]
     internal sealed partial class DisplayProfileJsonContext : global::System.Text.Json.Serialization.JsonSerializerContext, global::System.Text.Json.Serialization.Metadata.IJsonTypeInfoResolver
     {
@@ -77,7 +70,7 @@ namespace MonitorSwitcher.Core.Configuration
         {
             if (!TryGetTypeInfoForRuntimeCustomConverter<global::MonitorSwitcher.Core.Interop.CCDWrapper.D3DkmdtVideoSignalStandard>(options, out global::System.Text.Json.Serialization.Metadata.JsonTypeInfo<global::MonitorSwitcher.Core.Interop.CCDWrapper.D3DkmdtVideoSignalStandard> jsonTypeInfo))
             {
-                global::System.Text.Json.Serialization.JsonConverter jsonConverter = ExpandConverter(typeof(global::MonitorSwitcher.Core.Interop.CCDWrapper.D3DkmdtVideoSignalStandard), new global::System.Text.Json.Serialization.JsonStringEnumConverter<global::MonitorSwitcher.Core.Interop.CCDWrapper.D3DkmdtVideoSignalStandard>(), options, isNonNullableReferenceOrNullableValueType: true);
+                global::System.Text.Json.Serialization.JsonConverter jsonConverter = ExpandConverter(typeof(global::MonitorSwitcher.Core.Interop.CCDWrapper.D3DkmdtVideoSignalStandard), new global::System.Text.Json.Serialization.JsonStringEnumConverter<global::MonitorSwitcher.Core.Interop.CCDWrapper.D3DkmdtVideoSignalStandard>(), options, validateCanConvert: true);
                 jsonTypeInfo = global::System.Text.Json.Serialization.Metadata.JsonMetadataServices.CreateValueInfo<global::MonitorSwitcher.Core.Interop.CCDWrapper.D3DkmdtVideoSignalStandard>(options, jsonConverter);
             }
 
@@ -169,7 +162,7 @@ namespace MonitorSwitcher.Core.Configuration
         {
             if (!TryGetTypeInfoForRuntimeCustomConverter<global::MonitorSwitcher.Core.Interop.CCDWrapper.DisplayConfigModeInfo>(options, out global::System.Text.Json.Serialization.Metadata.JsonTypeInfo<global::MonitorSwitcher.Core.Interop.CCDWrapper.DisplayConfigModeInfo> jsonTypeInfo))
             {
-                global::System.Text.Json.Serialization.JsonConverter jsonConverter = ExpandConverter(typeof(global::MonitorSwitcher.Core.Interop.CCDWrapper.DisplayConfigModeInfo), new global::MonitorSwitcher.Core.Serialization.DisplayConfigModeInfoJsonConverter(), options, isNonNullableReferenceOrNullableValueType: true);
+                global::System.Text.Json.Serialization.JsonConverter jsonConverter = ExpandConverter(typeof(global::MonitorSwitcher.Core.Interop.CCDWrapper.DisplayConfigModeInfo), new global::MonitorSwitcher.Core.Serialization.DisplayConfigModeInfoJsonConverter(), options, validateCanConvert: true);
                 jsonTypeInfo = global::System.Text.Json.Serialization.Metadata.JsonMetadataServices.CreateValueInfo<global::MonitorSwitcher.Core.Interop.CCDWrapper.DisplayConfigModeInfo>(options, jsonConverter);
             }
 
@@ -224,7 +217,7 @@ namespace MonitorSwitcher.Core.Configuration
         {
             if (!TryGetTypeInfoForRuntimeCustomConverter<global::MonitorSwitcher.Core.Interop.CCDWrapper.DisplayConfigModeInfoType>(options, out global::System.Text.Json.Serialization.Metadata.JsonTypeInfo<global::MonitorSwitcher.Core.Interop.CCDWrapper.DisplayConfigModeInfoType> jsonTypeInfo))
             {
-                global::System.Text.Json.Serialization.JsonConverter jsonConverter = ExpandConverter(typeof(global::MonitorSwitcher.Core.Interop.CCDWrapper.DisplayConfigModeInfoType), new global::System.Text.Json.Serialization.JsonStringEnumConverter<global::MonitorSwitcher.Core.Interop.CCDWrapper.DisplayConfigModeInfoType>(), options, isNonNullableReferenceOrNullableValueType: true);
+                global::System.Text.Json.Serialization.JsonConverter jsonConverter = ExpandConverter(typeof(global::MonitorSwitcher.Core.Interop.CCDWrapper.DisplayConfigModeInfoType), new global::System.Text.Json.Serialization.JsonStringEnumConverter<global::MonitorSwitcher.Core.Interop.CCDWrapper.DisplayConfigModeInfoType>(), options, validateCanConvert: true);
                 jsonTypeInfo = global::System.Text.Json.Serialization.Metadata.JsonMetadataServices.CreateValueInfo<global::MonitorSwitcher.Core.Interop.CCDWrapper.DisplayConfigModeInfoType>(options, jsonConverter);
             }
 

@@ -42,7 +42,7 @@ public sealed class SceneApplier
         if (scene is null)
             return SceneApplyResult.Failed($"Scene '{sceneName}' could not be loaded.");
 
-        using IDdcSession session = ddc.OpenSession(allowSleepingMonitors: false);
+        using IDdcSession session = ddc.OpenSession(fetchCapabilities: true);
         if (session.Monitors.Count == 0)
         {
             // With no reachable monitor the first session warning is usually the more specific

@@ -1,7 +1,7 @@
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using MonitorSwitcher.Core.Configuration;
-using MonitorSwitcher.Core.Interop.CCDWrapper;
+using static MonitorSwitcher.Core.Interop.CCDWrapper;
 
 namespace MonitorSwitcher.Core.Serialization
 {
