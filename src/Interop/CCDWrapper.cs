@@ -372,7 +372,10 @@ public static partial class CCDWrapper
         };
     }
 
-    private static unsafe string FromBuffer(char* buffer, int length)
+    /// <summary>
+    /// The text of a fixed WCHAR buffer, up to its first NUL.
+    /// </summary>
+    internal static unsafe string FromBuffer(char* buffer, int length)
     {
         ReadOnlySpan<char> text = new(buffer, length);
         int end = text.IndexOf('\0');

@@ -10,7 +10,7 @@ namespace MonitorSwitcher.Core.Interop;
 /// </summary>
 internal static unsafe partial class DdcNativeMethods
 {
-    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    [StructLayout(LayoutKind.Sequential)]
     internal struct NativePhysicalMonitor
     {
         public nint hPhysicalMonitor;
@@ -59,9 +59,7 @@ internal static unsafe partial class DdcNativeMethods
             MonitorInfoEx info = new() { cbSize = (uint)sizeof(MonitorInfoEx) };
             if (!GetMonitorInfoW(found[i], ref info))
                 return Marshal.GetLastPInvokeError();
-            ReadOnlySpan<char> device = new(info.szDevice, 32);
-            int end = device.IndexOf('\0');
-            result[i] = new DisplayMonitorHandle(found[i], new string(end < 0 ? device : device[..end]));
+            result[i] = new DisplayMonitorHandle(found[i], CCDWrapper.FromBuffer(info.szDevice, 32));
         }
         displayMonitors = result;
         return 0;
