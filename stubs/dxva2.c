@@ -20,7 +20,7 @@ static struct vcp *find_vcp(struct monitor *m, uint8_t code)
 EXPORT int GetNumberOfPhysicalMonitorsFromHMONITOR(intptr_t monitor, uint32_t *count)
 {
     struct state s;
-    state_close(state_open(&s), &s, 0);
+    state_read(&s);
     int source = source_of_hmonitor(&s, monitor);
     if (source < 0 || !count) {
         errno = source < 0 ? ERROR_INVALID_MONITOR_HANDLE : ERROR_INVALID_PARAMETER;
@@ -33,7 +33,7 @@ EXPORT int GetNumberOfPhysicalMonitorsFromHMONITOR(intptr_t monitor, uint32_t *c
 EXPORT int GetPhysicalMonitorsFromHMONITOR(intptr_t monitor, uint32_t count, PHYSICAL_MONITOR *monitors)
 {
     struct state s;
-    state_close(state_open(&s), &s, 0);
+    state_read(&s);
     int source = source_of_hmonitor(&s, monitor);
     if (source < 0 || !monitors || count != (uint32_t)source_physicals(&s, source)) {
         errno = source < 0 ? ERROR_INVALID_MONITOR_HANDLE : ERROR_INVALID_PARAMETER;
@@ -50,10 +50,10 @@ EXPORT int GetPhysicalMonitorsFromHMONITOR(intptr_t monitor, uint32_t count, PHY
 EXPORT int DestroyPhysicalMonitors(uint32_t count, PHYSICAL_MONITOR *monitors)
 {
     struct state s;
-    state_close(state_open(&s), &s, 0);
-    for (uint32_t k = 0; k < count; k++) {
-        intptr_t offset = monitors[k].hPhysicalMonitor - physical_handle(0, 0);
-        if (offset < 0 || (offset >> 8) >= s.nsources || (offset & 0xFF) >= source_physicals(&s, (int)(offset >> 8))) {
+    state_read(&s);
+    for (uint32_t i = 0; i < count; i++) {
+        int k;
+        if (source_of_physical(&s, monitors[i].hPhysicalMonitor, &k) < 0) {
             errno = ERROR_INVALID_HANDLE;
             return 0;
         }

@@ -138,6 +138,11 @@ void state_close(int fd, const struct state *s, int changed)
     close(fd);
 }
 
+void state_read(struct state *s)
+{
+    state_close(state_open(s), s, 0);
+}
+
 int source_target(const struct state *s, int source, int k)
 {
     for (int i = 0; i < s->nmonitors; i++)
@@ -175,15 +180,20 @@ intptr_t physical_handle(int source, int k)
     return 0x200000 + (source << 8) + k;
 }
 
-int monitor_of_physical(const struct state *s, intptr_t handle)
+int source_of_physical(const struct state *s, intptr_t handle, int *k)
 {
-    intptr_t offset = handle - 0x200000;
+    intptr_t offset = handle - physical_handle(0, 0);
     if (offset < 0)
         return -1;
-    int source = (int)(offset >> 8), k = (int)(offset & 0xFF);
-    if (source >= s->nsources || k >= source_physicals(s, source))
-        return -1;
-    return source_target(s, source, k);
+    int source = (int)(offset >> 8);
+    *k = (int)(offset & 0xFF);
+    return source < s->nsources && *k < source_physicals(s, source) ? source : -1;
+}
+
+int monitor_of_physical(const struct state *s, intptr_t handle)
+{
+    int k, source = source_of_physical(s, handle, &k);
+    return source < 0 ? -1 : source_target(s, source, k);
 }
 
 void to_utf16(char16_t *out, int capacity, const char *in)

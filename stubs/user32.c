@@ -75,7 +75,7 @@ static RECT desktop_of(int source)
 EXPORT int GetSystemMetrics(int index)
 {
     struct state s;
-    state_close(state_open(&s), &s, 0);
+    state_read(&s);
     return index == SM_REMOTESESSION ? s.remote : 0;
 }
 
@@ -85,7 +85,7 @@ EXPORT int32_t GetDisplayConfigBufferSizes(uint32_t flags, uint32_t *numPaths, u
     if (!numPaths || !numModes)
         return ERROR_INVALID_PARAMETER;
     struct state s;
-    state_close(state_open(&s), &s, 0);
+    state_read(&s);
     *numPaths = (uint32_t)s.nmonitors;
     *numModes = (uint32_t)(s.nmonitors + s.nsources);
     return ERROR_SUCCESS;
@@ -98,7 +98,7 @@ EXPORT int32_t QueryDisplayConfig(uint32_t flags, uint32_t *numPaths, PATH_INFO 
     if (!numPaths || !paths || !numModes || !modes || (currentTopologyId && !(flags & QDC_DATABASE_CURRENT)))
         return ERROR_INVALID_PARAMETER;
     struct state s;
-    state_close(state_open(&s), &s, 0);
+    state_read(&s);
     if (*numPaths < (uint32_t)s.nmonitors || *numModes < (uint32_t)(s.nmonitors + s.nsources))
         return ERROR_INSUFFICIENT_BUFFER;
     for (int i = 0; i < s.nmonitors; i++) {
@@ -160,7 +160,7 @@ EXPORT int32_t DisplayConfigGetDeviceInfo(HEADER *packet)
     if (!source && !target)
         return ERROR_INVALID_PARAMETER;
     struct state s;
-    state_close(state_open(&s), &s, 0);
+    state_read(&s);
     for (int i = 0; i < s.nmonitors; i++) {
         const struct monitor *m = &s.monitors[i];
         if (!same_luid(m->adapter, packet->adapterId) || packet->id != (source ? m->source : m->target))
@@ -191,7 +191,7 @@ EXPORT int EnumDisplayMonitors(intptr_t hdc, const RECT *clip, MONITORENUMPROC c
         return 0;
     }
     struct state s;
-    state_close(state_open(&s), &s, 0);
+    state_read(&s);
     for (int i = 0; i < s.nsources; i++) {
         RECT rect = desktop_of(i);
         if (!callback(hmonitor_of(i), hdc, &rect, data))
@@ -203,7 +203,7 @@ EXPORT int EnumDisplayMonitors(intptr_t hdc, const RECT *clip, MONITORENUMPROC c
 EXPORT int GetMonitorInfoW(intptr_t monitor, MONITORINFOEXW *info)
 {
     struct state s;
-    state_close(state_open(&s), &s, 0);
+    state_read(&s);
     int source = source_of_hmonitor(&s, monitor);
     if (source < 0) {
         errno = ERROR_INVALID_MONITOR_HANDLE;

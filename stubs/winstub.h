@@ -54,6 +54,8 @@ struct state {
 int state_open(struct state *s);
 /* Writes the state back when changed is set, then unlocks and closes. */
 void state_close(int fd, const struct state *s, int changed);
+/* Reads the state for a call that changes nothing. */
+void state_read(struct state *s);
 
 /* The k-th target of source index, or -1. */
 int source_target(const struct state *s, int source, int k);
@@ -63,6 +65,8 @@ int source_physicals(const struct state *s, int source);
 intptr_t hmonitor_of(int source);
 int source_of_hmonitor(const struct state *s, intptr_t hmonitor);
 intptr_t physical_handle(int source, int k);
+/* The source of a physical handle that the source hands out, with its k; -1 for any other. */
+int source_of_physical(const struct state *s, intptr_t handle, int *k);
 /* The monitor behind a physical handle, or -1. */
 int monitor_of_physical(const struct state *s, intptr_t handle);
 
