@@ -1,3 +1,4 @@
+using System.Globalization;
 using MonitorSwitcher.Core.Interop;
 
 namespace MonitorSwitcher.Core.Editing;
@@ -21,9 +22,9 @@ public sealed class DisplaySnapshotService
         if (string.IsNullOrEmpty(gdiDeviceName) || !gdiDeviceName.StartsWith(prefix, StringComparison.OrdinalIgnoreCase))
             return 0;
 
-        // Parsing the rest as a number accepts only the digits after the prefix; "\\.\DISPLAY0" or
-        // a trailing suffix gives 0.
-        if (!int.TryParse(gdiDeviceName.AsSpan(prefix.Length), out int number) || number <= 0)
+        // Parsing the rest as a number accepts only the digits after the prefix; "\\.\DISPLAY0", a
+        // sign, white space or a trailing suffix gives 0.
+        if (!int.TryParse(gdiDeviceName.AsSpan(prefix.Length), NumberStyles.None, CultureInfo.InvariantCulture, out int number) || number <= 0)
             return 0;
 
         return number;

@@ -9,6 +9,8 @@ public class DisplaySnapshotServiceTests
     [InlineData(@"\\.\display12", 12)]
     [InlineData(@"\\.\DISPLAY0", 0)]
     [InlineData(@"\\.\DISPLAY2x", 0)]
+    [InlineData(@"\\.\DISPLAY+2", 0)]
+    [InlineData(@"\\.\DISPLAY 2", 0)]
     [InlineData(@"\\.\DISPLAY", 0)]
     [InlineData(@"DISPLAY3", 0)]
     [InlineData(null, 0)]
