@@ -2,7 +2,10 @@ namespace MonitorSwitcher.Core.Scenes;
 
 public interface ISceneService
 {
-    Scene Read(string sceneName);
+    /// <summary>
+    /// Null when the scene could not be loaded.
+    /// </summary>
+    Scene? Read(string sceneName);
 }
 
 public interface ILastAppliedSceneStore
