@@ -68,6 +68,10 @@ public sealed class SceneApplier
             resolved.Add((configured, matched));
         }
 
+        // When none of the scene's monitors is attached, nothing could be applied at all.
+        if (resolved.All(pair => pair.Monitor is null) && problems.Count > session.Warnings.Count)
+            return SceneApplyResult.Failed(string.Join("\r\n", problems));
+
         // Monitors that share a handle index are worked through one after another,
         // and the separate lanes in parallel.
         var lanes = resolved

@@ -73,6 +73,8 @@ public class SceneApplierTests : IDisposable
 
         Assert.Equal(SceneApplyResult.Failed("Scene 'Missing' could not be loaded."), Apply("Missing"));
         Assert.Equal(SceneApplyResult.Failed("No monitors are reachable over DDC/CI."), Apply("Desk"));
+        StubState.Write(StubState.Monitor(1, 4353, "LG ULTRAFINE", null, "vcp 10 40 100"));
+        Assert.Equal(SceneApplyResult.Failed("'DELL U2720Q' is not attached, its picture settings were skipped."), Apply("Desk"));
         Assert.Empty(recorded);
     }
 }
