@@ -70,24 +70,24 @@ public static class DpiScaleLadder
     /// </summary>
     public static int? EncodeOffset(uint desiredPercent, int minScaleRel, int maxScaleRel)
     {
-        int? gotIdx = null;
+        int? desiredIdx = null;
         for (int i = 0; i < KnownScales.Count; i++)
         {
             if (KnownScales[i] == desiredPercent)
             {
-                gotIdx = i;
+                desiredIdx = i;
                 break;
             }
         }
-        if (gotIdx == null)
+        if (desiredIdx == null)
         {
             return null;
         }
 
         // This must match the baseline rule in Decode, or the offsets the two methods produce
         // would disagree.
-        int gotBaselineIdx = -minScaleRel;
-        int offset = gotIdx.Value - gotBaselineIdx;
+        int baselineIdx = -minScaleRel;
+        int offset = desiredIdx.Value - baselineIdx;
         // For example, 200 with minScaleRel -2 gives 4 - 2 = 2. That is rejected if maxScaleRel is
         // below 2.
         if (offset < minScaleRel || offset > maxScaleRel)
