@@ -99,19 +99,19 @@ public sealed class DdcService(IDdcCapabilitiesCache? cache = null) : IDdcServic
             {
                 // Physical control handles are per output, not per display target, so a
                 // cloned display has one source behind several targets.
-                nint target = 0;
+                nint monitorHandle = 0;
                 foreach (DdcNativeMethods.DisplayMonitorHandle displayMonitor in displayMonitors)
                 {
                     if (string.Equals(displayMonitor.GdiDeviceName, source.GdiDeviceName, StringComparison.OrdinalIgnoreCase))
                     {
-                        target = displayMonitor.Monitor;
+                        monitorHandle = displayMonitor.Monitor;
                         break;
                     }
                 }
                 // A source with no matching display monitor handle is skipped silently.
-                if (target == 0) continue;
+                if (monitorHandle == 0) continue;
 
-                result = DdcNativeMethods.GetPhysicalMonitors(target, out DdcNativeMethods.NativePhysicalMonitor[] physicalMonitors);
+                result = DdcNativeMethods.GetPhysicalMonitors(monitorHandle, out DdcNativeMethods.NativePhysicalMonitor[] physicalMonitors);
                 if (result != 0 || physicalMonitors.Length == 0)
                 {
                     Console.WriteLine($"No physical monitors behind {source.GdiDeviceName}, ERROR: {result}");
